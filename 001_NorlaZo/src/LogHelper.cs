@@ -1,0 +1,12 @@
+namespace NorlaZo
+{
+    class LogHelper
+    {
+        /// <summary>
+        /// Currently discards the content; calls have no effect.
+        /// </summary>
+        public static void Log(string szContent)
+        {
+        }
+    }
+}
