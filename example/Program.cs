@@ -8,6 +8,6 @@ class Program
         ProcessorCallApplicationHelper helper = new ProcessorCallApplicationHelper();
         helper.EventProcessorEnded += (sender, e) => Console.WriteLine("ended: " + args[0]);
         bool bStarted = helper.ProcessorCallApplication(args[0], args.Length > 1 ? args[1] : "", true);
-        Console.WriteLine(bStarted ? "started: " + args[0] : "refused: a process named like " + args[0] + " runs");
+        Console.WriteLine(bStarted ? "started: " + args[0] : "not started: " + args[0] + " could not start, or a process named like it runs");
     }
 }

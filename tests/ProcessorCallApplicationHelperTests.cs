@@ -65,10 +65,10 @@ public class ProcessorCallApplicationHelperTests : IDisposable
     }
 
     [Fact]
-    public void FailedStartStillReturnsTrueAndReportsEnd()
+    public void FailedStartReturnsFalseWithoutEndEvent()
     {
-        Assert.True(NewHelper().ProcessorCallApplication(Path.Combine(_strFolder, "missing"), "", true));
+        Assert.False(NewHelper().ProcessorCallApplication(Path.Combine(_strFolder, "missing"), "", true));
 
-        Assert.Equal(1, _iEnded);
+        Assert.Equal(0, _iEnded);
     }
 }

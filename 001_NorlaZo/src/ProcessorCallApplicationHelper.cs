@@ -48,11 +48,10 @@ namespace NorlaZo
             }
             catch (Exception)
             {
-                // A failed start raises the same end event, so listeners cannot tell failure from
-                // exit.
-                OnProcessorEnded();
+                // A failed start raises no end event and returns false, as a refused one does.
+                return false;
             }
-            // True means a start was attempted, even if it failed.
+            // True means the program was started.
             return true;
         }
     }
