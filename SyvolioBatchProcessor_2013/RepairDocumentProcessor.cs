@@ -10,6 +10,6 @@ namespace SyvolioBatchProcessor_2013
         /// <summary>
         /// 给出执行结果的函数：null未执行，true成功，false失败。
         /// </summary>
-        public Func<bool?> ProcessorFunFunOverride { get; set; }
+        public Func<bool?> ProcessorFunOverride { get; set; }
     }
 }

@@ -31,7 +31,7 @@ namespace SyvolioBatchProcessor_2013
                     helper = new ImageSourceHelper();
                     // The override is copied only when the helper is first created; later changes
                     // to the processor's override do not reach an existing helper.
-                    helper.ProcessorFunOverride = repairDocumentProcessor.ProcessorFunFunOverride;
+                    helper.ProcessorFunOverride = repairDocumentProcessor.ProcessorFunOverride;
                     _dicRepairDocumentProcessor.Add(repairDocumentProcessor, helper);
                 }
                 else
